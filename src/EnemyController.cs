@@ -50,21 +50,20 @@ public class EnemyController : MonoBehaviour {
         transform.Translate(-transform.up * (moveSpeed * Time.deltaTime));
     }
     /// <summary>
-    /// Health keeps dropping after death, but isDead makes only the first hit that brings health to
-    /// zero or below count as the kill.
+    /// Only the first hit that brings health to zero or below counts as the kill; after death,
+    /// further damage does nothing.
     /// </summary>
     void ApplyDamage(float dmg)
     {
+        if (isDead)
+            return;
+
         curHealth -= dmg;
 
-        // Once isDead is set, any further damage goes straight to Explode again.
-        if (!isDead)
-        {
-            if (curHealth > 0)
-                return;
+        if (curHealth > 0)
+            return;
 
-            isDead = true;
-        }
+        isDead = true;
         Explode();
     }
     

@@ -364,6 +364,7 @@ public class GameWatcher : MonoBehaviour
         }
 
         inGame = false;
+        gameOver = false;
     }
 
     //Update the in-game text score
@@ -430,6 +431,37 @@ public class GameWatcher : MonoBehaviour
         {
             ChangeMenuState((int)UIState.mainMenu);
         }
+    }
+
+    //Options switch: flips the music setting, stopping the music or starting the one for the state
+    public void musicClick()
+    {
+        if (PlayerPrefs.GetInt("music", 1) == 1)
+        {
+            PlayerPrefs.SetInt("music", 0);
+            gameAudio.Stop();
+            musicAudio.Stop();
+        }
+        else
+        {
+            PlayerPrefs.SetInt("music", 1);
+            if (inGame)
+            {
+                gameAudio.Play();
+            }
+            else
+            {
+                musicAudio.Play();
+            }
+        }
+        PlayerPrefs.Save();
+    }
+
+    //Options switch: flips the sound effects setting
+    public void soundClick()
+    {
+        PlayerPrefs.SetInt("sound", PlayerPrefs.GetInt("sound", 1) == 1 ? 0 : 1);
+        PlayerPrefs.Save();
     }
 
     public void LeaderboardClick()

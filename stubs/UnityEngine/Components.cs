@@ -134,7 +134,7 @@ namespace UnityEngine
             return await response.Content.ReadAsStringAsync();
         }
 
-        public bool isDone => request.IsCompleted;
+        internal void Wait() { request.ContinueWith(r => { }).Wait(); }
         public string text => request.IsCompletedSuccessfully ? request.Result : string.Empty;
         public string error => request.IsFaulted ? request.Exception.InnerException.Message : null;
     }
