@@ -38,7 +38,7 @@ namespace UnityEngine
 
     public class Rigidbody2D : Component
     {
-        public float gravityScale = 1f, mass = 1f;
+        public float gravityScale = 1f;
         public Vector2 velocity;
         internal Vector2 force;
         public void AddForce(Vector2 f) { force = force + f; }

@@ -111,7 +111,6 @@ namespace UnityEngine
         public Vector3 localPosition;
         public Quaternion rotation = Quaternion.identity;
         public Vector3 up => Vector3.up;
-        public int childCount => gameObject.children.Count;
 
         public Vector3 position
         {
