@@ -91,8 +91,7 @@ namespace UnityEngine
         // Calls every method of that name on the object's behaviours, whatever its access level.
         public void SendMessage(string methodName, object value)
         {
-            foreach (Component c in components.ToList())
-                Engine.Method(c.GetType(), methodName)?.Invoke(c, new[] { value });
+            components.ToList().ForEach(c => Engine.Send(c, methodName, value));
         }
     }
 
