@@ -63,7 +63,6 @@ public class EnemyController : MonoBehaviour {
         if (curHealth > 0)
             return;
 
-        isDead = true;
         Explode();
     }
     
@@ -100,10 +99,15 @@ public class EnemyController : MonoBehaviour {
     }
 
     /// <summary>
-    /// Every explosion can drop a pickup and always adds one point before the object is removed.
+    /// An enemy explodes once, however many hits reach it in a frame. The explosion can drop a
+    /// pickup and always adds one point before the object is removed.
     /// </summary>
     void Explode()
     {
+        if (isDead)
+            return;
+
+        isDead = true;
         gameObj.GetComponent<PickupGenerator>().SpawnPickup(transform.position);
         Instantiate(explosion, transform.position, Quaternion.identity);
         FindObjectOfType<GameWatcher>().UpdateScore(1, false);

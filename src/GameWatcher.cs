@@ -159,6 +159,10 @@ public class GameWatcher : MonoBehaviour
     //End the game
     public void EndGame()
     {
+        // Two enemies may hit in the same frame; the game ends once.
+        if (gameOver)
+            return;
+
         ChangeMenuState((int)UIState.endMenu);
 
         // This comparison runs before the high score is saved, so it still sees the old best.

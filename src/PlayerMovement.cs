@@ -19,7 +19,8 @@ public class PlayerMovement : MonoBehaviour
     private Transform pickedObject = null;
     private Vector3 lastPlanePoint;
 
-    private void FixedUpdate()
+    // Touches are read every frame, so no began or ended phase is missed between fixed steps.
+    private void Update()
     {
         //If touch controller is set
         if (controllerType == ControllerType.TouchMove)
@@ -53,8 +54,8 @@ public class PlayerMovement : MonoBehaviour
                 }
                 else if (touch.phase == TouchPhase.Moved)
                 {
-                    //Move player
-                    if (pickedObject != null)
+                    //Move player, not while the game is paused
+                    if (pickedObject != null && Time.timeScale > 0f)
                     {
                         // The ship moves by the change between touch points, not to the finger
                         // itself, so it does not jump when grabbed off-centre.

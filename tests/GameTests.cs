@@ -75,6 +75,9 @@ public class GameTests
         Do("touch began 270 144", "touch moved 318 240", "touch moved 366 240", "touch ended 366 240");
         Assert.Equal(1f, Ship.transform.position.x, 3);
         Assert.Equal(-2.5f, Ship.transform.position.y, 3);
+        // A finger lifted while paused lets go of the ship.
+        Do("touch began 366 240", "click Pause", "touch ended 366 240", "click Resume", "touch moved 462 240");
+        Assert.Equal(1f, Ship.transform.position.x, 3);
     }
 
     [Fact]
@@ -105,6 +108,7 @@ public class GameTests
         Play();
         Spawn("Enemies/Enemy", 2f, 0f);
         for (int i = 0; i < 2; i++) Spawn("Prefabs/Projectile", 2f, 0f).GetComponent<ProjectileController>().damage = 20f;
+        Spawn("LaserBeam", 2f, 0f);
         Do("run 0.1");
         Assert.Equal(1, Session.score);
         Assert.Equal(1, Count("Explosion"));
@@ -115,6 +119,8 @@ public class GameTests
     {
         Start();
         Play();
+        // Two enemies on the ship in one frame end the game once.
+        Spawn("Enemies/Enemy", 0f, -3.5f);
         End(3);
         Assert.True(Ship == null && Shown("EndMenu") && Shown("NewBestScore"));
         Assert.Equal("SCORE: 3", Text("EndScore"));
