@@ -50,14 +50,11 @@ public class EnemyController : MonoBehaviour {
         transform.Translate(-transform.up * (moveSpeed * Time.deltaTime));
     }
     /// <summary>
-    /// Only the first hit that brings health to zero or below counts as the kill; after death,
-    /// further damage does nothing.
+    /// Health keeps dropping after death, but Explode makes only the first hit that brings health
+    /// to zero or below count as the kill.
     /// </summary>
     void ApplyDamage(float dmg)
     {
-        if (isDead)
-            return;
-
         curHealth -= dmg;
 
         if (curHealth > 0)
