@@ -11,14 +11,14 @@ public class EnemyController : MonoBehaviour {
     //Private fields
     float curHealth;
     float moveSpeed;
-    GameObject gameObj;
+    GameObject gameController;
 
     bool isDead;
     GameObject explosion;
 
     // Use this for initialization
     void Start () {
-        gameObj = GameObject.FindGameObjectWithTag("GameController");
+        gameController = GameObject.FindGameObjectWithTag("GameController");
         explosion = Resources.Load("Global/explosion") as GameObject;
 
         // Speed grows in steps: score divided by levelIncrease uses integer division when both are
@@ -82,9 +82,7 @@ public class EnemyController : MonoBehaviour {
         }
         if (col.gameObject.tag == "Player2")
         {
-            GameObject f = col.gameObject;
-
-            if (!f.GetComponentInParent<PlayerWatcher>().shieldIsActive)
+            if (!col.gameObject.GetComponentInParent<PlayerWatcher>().shieldIsActive)
             {
                 FindObjectOfType<GameWatcher>().EndGame();               
             }
@@ -105,7 +103,7 @@ public class EnemyController : MonoBehaviour {
             return;
 
         isDead = true;
-        gameObj.GetComponent<PickupGenerator>().SpawnPickup(transform.position);
+        gameController.GetComponent<PickupGenerator>().SpawnPickup(transform.position);
         Instantiate(explosion, transform.position, Quaternion.identity);
         FindObjectOfType<GameWatcher>().UpdateScore(1, false);
         Destroy(gameObject);
