@@ -387,11 +387,11 @@ public class GameWatcher : MonoBehaviour
         {
             // This relies on the in-game panel's first child having a first child, which is the
             // new-best marker.
-            UIS[0].transform.GetChild(0).transform.GetChild(0).gameObject.SetActive(true);
+            UIS[(int)UIState.ingamePanel].transform.GetChild(0).GetChild(0).gameObject.SetActive(true);
         }
         else
         {
-            UIS[0].transform.GetChild(0).transform.GetChild(0).gameObject.SetActive(false);
+            UIS[(int)UIState.ingamePanel].transform.GetChild(0).GetChild(0).gameObject.SetActive(false);
         }
 
         scoreTxt.text = "SCORE: " + Session.score;
