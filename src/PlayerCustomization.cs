@@ -36,12 +36,11 @@ public class PlayerCustomization : MonoBehaviour
         largeShips = blueShips;
         smallShips = blueSmallShips;
 
-        int index = PlayerPrefs.GetInt("index", 0);
-        shipIndex = index;
+        shipIndex = PlayerPrefs.GetInt("index", 0);
         // If the stored index is beyond the array, for example after ships are removed, this
         // throws.
-        curShip = smallShips[index];
-        curDisplayShip = largeShips[index];
+        curShip = smallShips[shipIndex];
+        curDisplayShip = largeShips[shipIndex];
         shipSlot.sprite = curDisplayShip;
     }
 
@@ -88,7 +87,7 @@ public class PlayerCustomization : MonoBehaviour
     {
         // The colour is chosen by the clicked button's object name. Any unrecognised name falls
         // back to blue.
-        string name = EventSystem.current.currentSelectedGameObject.name.ToString();
+        string name = EventSystem.current.currentSelectedGameObject.name;
         switch (name)
         {
             case "Blue":

@@ -20,8 +20,7 @@ public class Weapon : MonoBehaviour
         //SOUND SFX
         if (PlayerPrefs.GetInt("sound", 1) == 1)
         {
-            AudioSource a = GetComponent<AudioSource>();
-            a.PlayOneShot(shotSFX);
+            GetComponent<AudioSource>().PlayOneShot(shotSFX);
         }
 
         //Passing the damage variable to ProjectileController script
